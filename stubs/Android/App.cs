@@ -175,21 +175,15 @@ namespace Android.App
 
             public Builder(Context context) { }
 
-            public Builder SetTitle(string title) => Set(() => dialog.title = title);
+            public Builder SetTitle(string title) => this.Set(() => dialog.title = title);
 
-            public Builder SetMessage(string message) => Set(() => dialog.message = message);
+            public Builder SetMessage(string message) => this.Set(() => dialog.message = message);
 
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => Set(() => (dialog.positiveText, dialog.positive) = (text, handler));
+            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) => this.Set(() => (dialog.positiveText, dialog.positive) = (text, handler));
 
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => Set(() => (dialog.negativeText, dialog.negative) = (text, handler));
+            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) => this.Set(() => (dialog.negativeText, dialog.negative) = (text, handler));
 
             public AlertDialog Create() => dialog;
-
-            private Builder Set(Action set)
-            {
-                set();
-                return this;
-            }
         }
     }
 
@@ -256,19 +250,13 @@ namespace Android.App
 
             public Builder(Context context, string channelId) => notification.channelId = channelId;
 
-            public Builder SetContentTitle(string title) => Set(() => notification.title = title);
+            public Builder SetContentTitle(string title) => this.Set(() => notification.title = title);
 
-            public Builder SetContentText(string text) => Set(() => notification.text = text);
+            public Builder SetContentText(string text) => this.Set(() => notification.text = text);
 
-            public Builder SetSmallIcon(int icon) => Set(() => notification.icon = icon);
+            public Builder SetSmallIcon(int icon) => this.Set(() => notification.icon = icon);
 
             public Notification Build() => notification;
-
-            private Builder Set(Action set)
-            {
-                set();
-                return this;
-            }
         }
     }
 }

@@ -57,7 +57,7 @@ namespace Android.Content
 
         public void StartService(Intent service)
         {
-            var running = Device.Services.FirstOrDefault(s => s.GetType() == service.Component);
+            var running = Running(service);
             if (running is null)
             {
                 running = (Service)Activator.CreateInstance(service.Component);
@@ -71,10 +71,12 @@ namespace Android.Content
 
         public bool StopService(Intent service)
         {
-            var running = Device.Services.FirstOrDefault(s => s.GetType() == service.Component);
+            var running = Running(service);
             running?.StopSelf();
             return running is not null;
         }
+
+        private static Service Running(Intent service) => Device.Services.FirstOrDefault(s => s.GetType() == service.Component);
     }
 
     public class Intent
@@ -92,18 +94,22 @@ namespace Android.Content
 
         public Intent(string action, Android.Net.Uri uri) => (Action, Data) = (action, uri);
 
-        public Intent AddFlags(ActivityFlags flags) => Set(() => Flags |= flags);
+        public Intent AddFlags(ActivityFlags flags) => this.Set(() => Flags |= flags);
 
-        public Intent SetAction(string action) => Set(() => Action = action);
+        public Intent SetAction(string action) => this.Set(() => Action = action);
 
-        public Intent SetData(Android.Net.Uri data) => Set(() => Data = data);
+        public Intent SetData(Android.Net.Uri data) => this.Set(() => Data = data);
 
         public override string ToString() => $"{Component?.Name ?? Action} {Data}".Trim();
+    }
 
-        private Intent Set(Action set)
+    internal static class Setters
+    {
+        /// <summary>Runs the setter and hands back the object, for the chained Set and Add calls.</summary>
+        internal static T Set<T>(this T target, Action set)
         {
             set();
-            return this;
+            return target;
         }
     }
 
