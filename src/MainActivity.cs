@@ -291,13 +291,13 @@ namespace ZendeNia
                 Intent restartIntent = new Intent(Application.Context, typeof(MainActivity));
                 int pendingIntentId = 123456;
 
-                PendingIntent restartPendingIntent = PendingIntent.GetActivity(Application.Context, pendingIntentId, restartIntent, PendingIntentFlags.CancelCurrent);
+                PendingIntent restartPendingIntent = PendingIntent.GetActivity(Application.Context, pendingIntentId, restartIntent, PendingIntentFlags.CancelCurrent | PendingIntentFlags.Immutable);
                 var __alarmManager = Application.Context.GetSystemService(Context.AlarmService);
 
                 if (__alarmManager is not null && restartPendingIntent is not null)
                 {
                     AlarmManager alarmManager = (AlarmManager)__alarmManager;
-                    alarmManager.Set(AlarmType.Rtc, SystemClock.ElapsedRealtime() + 1000, restartPendingIntent);
+                    alarmManager.Set(AlarmType.ElapsedRealtime, SystemClock.ElapsedRealtime() + 1000, restartPendingIntent);
 
                     Java.Lang.JavaSystem.Exit(0);
 
@@ -433,10 +433,9 @@ namespace ZendeNia
 
                 Intent alarmIntent = new Intent(Application.Context, typeof(Helpers.AlarmReceiver));
 
-                // On API 31 and above, the alarm is set only if the exact-alarm permission is
-                // already granted. Otherwise the permission is requested with code 7734,
-                // pendingIntent stays null and nothing is scheduled here. The result handler calls
-                // this method again once the permission is granted.
+                // On API 31 and above, the repeating alarm is inexact and needs no exact-alarm
+                // permission, so it is set either way. Without the permission it is also
+                // requested with code 7734; the result handler calls this method again on a grant.
                 if ((int)Build.VERSION.SdkInt >= 31)
                 {
                     if (CheckSelfPermission(Android.Manifest.Permission.ScheduleExactAlarm) == Permission.Granted)
@@ -446,6 +445,7 @@ namespace ZendeNia
                     else
                     {
                         RequestPermissions(new string[] { Android.Manifest.Permission.ScheduleExactAlarm }, 7734);
+                        pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
                     }
                 }
                 else if ((int)Build.VERSION.SdkInt >= 23)
@@ -550,6 +550,7 @@ namespace ZendeNia
                             Toast.MakeText(Application.Context, "Your tunnels may not work properly (Settings-Apps-Localtonet-Advanced- Draw over other apps)", ToastLength.Long)?.Show();
                         });
 
+                        alertDialog?.Dismiss();
                         alertDialog = builder.Create();
 
                         if (alertDialog is not null)

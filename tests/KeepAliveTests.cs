@@ -32,10 +32,10 @@ namespace ZendeNia.Tests
         [Fact]
         public void ExactAlarmPermissionIsAskedForFromApi31()
         {
-            Device.SdkInt = 31;
+            Device.SdkInt = 33;
             Device.Launch(typeof(MainActivity));
             Assert.Contains(Device.Requests, r => r.Code == 7734);
-            Assert.Empty(Device.Alarms);
+            Assert.Single(Device.Alarms);
 
             Device.Answer(7734, false);
             Assert.Contains("It is necessary for the application to work again when it fails.", Device.Toasts);

@@ -35,12 +35,14 @@ namespace ZendeNia.Tests
             listener.Stop();
         }
 
-        [Fact]
-        public async Task RefusedConnectionGivesNull()
+        [Theory]
+        [InlineData("127.0.0.1")]
+        [InlineData("::1")]
+        public async Task NoConnectionGivesNull(string host)
         {
             listener.Stop();
 
-            Assert.Null(await new SocketService().CreateTcpClientForTransport("127.0.0.1", Port, true));
+            Assert.Null(await new SocketService().CreateTcpClientForTransport(host, Port, true));
         }
 
         [Fact]

@@ -51,8 +51,8 @@ namespace ZendeNia.Services
                     return socket;
                 }
 
-                // Reached only when no IPv4 address exists; the socket comes back unconnected.
-                return socket;
+                // Reached only when no IPv4 address exists; the socket is closed and null comes back.
+                socket.Dispose();
             }
             catch (Exception)
             {

@@ -207,8 +207,8 @@ namespace Android.App
 
     public enum AlarmType
     {
-        Rtc = 1,
         ElapsedRealtimeWakeup = 2,
+        ElapsedRealtime = 3,
     }
 
     public class AlarmManager
