@@ -171,7 +171,7 @@ namespace ZendeNia
         {
             // On API 23 and above, the camera permission is checked at run time. If it is missing,
             // the scan is postponed until the result arrives with code 7738.
-            if ((int)Build.VERSION.SdkInt >= 23)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
             {
                 if (CheckSelfPermission(Android.Manifest.Permission.Camera) != Permission.Granted)
                 {
@@ -408,7 +408,7 @@ namespace ZendeNia
 
                 // The settings request appears only while the app is not yet exempt, so it shows
                 // again on each create until the user allows it.
-                if ((int)Build.VERSION.SdkInt >= 23 && StaticValues._powerManager is not null && isIgnoringOptimizations.HasValue && !isIgnoringOptimizations.Value)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.M && StaticValues._powerManager is not null && isIgnoringOptimizations.HasValue && !isIgnoringOptimizations.Value)
                 {
                     Intent intent = new Intent();
                     intent.SetAction(Android.Provider.Settings.ActionRequestIgnoreBatteryOptimizations);
@@ -436,7 +436,7 @@ namespace ZendeNia
                 // On API 31 and above, the repeating alarm is inexact and needs no exact-alarm
                 // permission, so it is set either way. Without the permission it is also
                 // requested with code 7734; the result handler calls this method again on a grant.
-                if ((int)Build.VERSION.SdkInt >= 31)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.S)
                 {
                     if (CheckSelfPermission(Android.Manifest.Permission.ScheduleExactAlarm) == Permission.Granted)
                     {
@@ -448,7 +448,7 @@ namespace ZendeNia
                         pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
                     }
                 }
-                else if ((int)Build.VERSION.SdkInt >= 23)
+                else if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
                 {
                     // On API 23 to 30, the broadcast intent is marked immutable. Below 23 the flag
                     // is left out.
@@ -560,7 +560,7 @@ namespace ZendeNia
                     }
                 }
 
-                if ((int)Build.VERSION.SdkInt >= 33)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.Tiramisu)
                 {
                     if (CheckSelfPermission(Android.Manifest.Permission.PostNotifications) != Permission.Granted)
                     {

@@ -32,7 +32,7 @@ namespace ZendeNia.Services
                 Notification.Builder builder;
 
                 // Notification channels exist from API 26 on.
-                if ((int)Build.VERSION.SdkInt >= 26)
+                if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                 {
                     var __notificationManager = GetSystemService(NotificationService);
 
@@ -88,7 +88,7 @@ namespace ZendeNia.Services
             Intent intent = new Intent(Application.Context, typeof(ForegroundServices));
 
             // From API 26 a background start must promise to go to the foreground.
-            if ((int)Build.VERSION.SdkInt >= 26)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
             {
                 Application.Context.StartForegroundService(intent);
             }

@@ -15,6 +15,9 @@ namespace Android.OS
     public enum BuildVersionCodes
     {
         M = 23,
+        O = 26,
+        S = 31,
+        Tiramisu = 33,
     }
 
     public static class Build
