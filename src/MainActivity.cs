@@ -74,11 +74,11 @@ namespace ZendeNia
 
                     CommonService.SaveData("AppStartedDate", DateTime.Now.ToString());
 
-                    var __powerManager = Application.Context.GetSystemService(Context.PowerService);
+                    var powerService = Application.Context.GetSystemService(Context.PowerService);
 
-                    if (__powerManager is not null)
+                    if (powerService is not null)
                     {
-                        StaticValues._powerManager = (PowerManager)__powerManager;
+                        StaticValues._powerManager = (PowerManager)powerService;
                         // The wake lock is only created and stored here. It is not acquired in
                         // this method.
                         StaticValues.wakeLock = StaticValues._powerManager.NewWakeLock(WakeLockFlags.Partial | WakeLockFlags.AcquireCausesWakeup | WakeLockFlags.OnAfterRelease, "AutoStartTag");
@@ -183,7 +183,7 @@ namespace ZendeNia
             ReadBarcodeAsync();
         }
 
-        private void AuthtokenTextButton_FocusChange(object sender, Android.Views.View.FocusChangeEventArgs e)
+        private void AuthtokenTextButton_FocusChange(object sender, View.FocusChangeEventArgs e)
         {
             if (e.HasFocus)
             {
@@ -196,7 +196,7 @@ namespace ZendeNia
             try
             {
                 var uri = Android.Net.Uri.Parse("https://localtonet.com/usertoken");
-                var intent = new Android.Content.Intent(Android.Content.Intent.ActionView, uri);
+                var intent = new Intent(Intent.ActionView, uri);
 
                 StartActivity(intent);
             }
@@ -292,11 +292,11 @@ namespace ZendeNia
                 int pendingIntentId = 123456;
 
                 PendingIntent restartPendingIntent = PendingIntent.GetActivity(Application.Context, pendingIntentId, restartIntent, PendingIntentFlags.CancelCurrent | PendingIntentFlags.Immutable);
-                var __alarmManager = Application.Context.GetSystemService(Context.AlarmService);
+                var alarmService = Application.Context.GetSystemService(Context.AlarmService);
 
-                if (__alarmManager is not null && restartPendingIntent is not null)
+                if (alarmService is not null && restartPendingIntent is not null)
                 {
-                    AlarmManager alarmManager = (AlarmManager)__alarmManager;
+                    AlarmManager alarmManager = (AlarmManager)alarmService;
                     alarmManager.Set(AlarmType.ElapsedRealtime, SystemClock.ElapsedRealtime() + 1000, restartPendingIntent);
 
                     Java.Lang.JavaSystem.Exit(0);
@@ -318,16 +318,16 @@ namespace ZendeNia
         {
             try
             {
-                var __clipboardManager = GetSystemService(Context.ClipboardService);
+                var clipboardService = GetSystemService(Context.ClipboardService);
 
-                if (__clipboardManager is not null)
+                if (clipboardService is not null)
                 {
-                    ClipboardManager clipboardManager = (ClipboardManager)__clipboardManager;
+                    ClipboardManager clipboardManager = (ClipboardManager)clipboardService;
 
                     if (clipboardManager is not null && clipboardManager.HasPrimaryClip)
                     {
                         // Only the first clip item is read. Any further items are ignored.
-                        ClipData.Item item = clipboardManager?.PrimaryClip?.GetItemAt(0);
+                        ClipData.Item item = clipboardManager.PrimaryClip?.GetItemAt(0);
 
                         if (item is not null)
                         {
@@ -339,7 +339,7 @@ namespace ZendeNia
 
                                 // Clipboard text is accepted only if it is exactly 33 characters
                                 // after trimming. Anything else leaves the field unchanged.
-                                if (text.Count() == 33)
+                                if (text.Length == 33)
                                 {
                                     var authtokenText = FindViewById<EditText>(Resource.Id.authtokenText);
 
@@ -429,7 +429,7 @@ namespace ZendeNia
             {
                 PendingIntent pendingIntent = null;
 
-                var _alarmManager = GetSystemService(Context.AlarmService);
+                var alarmService = GetSystemService(Context.AlarmService);
 
                 Intent alarmIntent = new Intent(Application.Context, typeof(Helpers.AlarmReceiver));
 
@@ -440,7 +440,7 @@ namespace ZendeNia
                 {
                     if (CheckSelfPermission(Android.Manifest.Permission.ScheduleExactAlarm) == Permission.Granted)
                     {
-                        pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent); ;
+                        pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
                     }
                     else
                     {
@@ -452,7 +452,7 @@ namespace ZendeNia
                 {
                     // On API 23 to 30, the broadcast intent is marked immutable. Below 23 the flag
                     // is left out.
-                    pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent); ;
+                    pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
                 }
                 else
                 {
@@ -468,9 +468,9 @@ namespace ZendeNia
 
                 // Both the service and the intent must exist. If either is missing, the method
                 // exits quietly without scheduling.
-                if (_alarmManager is not null && pendingIntent is not null)
+                if (alarmService is not null && pendingIntent is not null)
                 {
-                    AlarmManager alarmManager = (AlarmManager)_alarmManager;
+                    AlarmManager alarmManager = (AlarmManager)alarmService;
 
                     alarmManager.SetRepeating(AlarmType.ElapsedRealtimeWakeup, triggerAtMillis, repeatIntervalMillis, pendingIntent);
                 }

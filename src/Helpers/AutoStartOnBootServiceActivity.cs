@@ -1,4 +1,5 @@
 using Android.App;
+using Android.Content;
 using Android.OS;
 
 namespace ZendeNia.Helpers
@@ -17,7 +18,7 @@ namespace ZendeNia.Helpers
                 base.OnCreate(savedInstanceState);
 
                 var uri = Android.Net.Uri.Parse("package:" + PackageName);
-                var intent = new Android.Content.Intent(Android.Provider.Settings.ActionManageOverlayPermission, uri);
+                var intent = new Intent(Android.Provider.Settings.ActionManageOverlayPermission, uri);
 
                 StartActivity(intent);
             }

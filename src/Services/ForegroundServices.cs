@@ -34,11 +34,11 @@ namespace ZendeNia.Services
                 // Notification channels exist from API 26 on.
                 if (Build.VERSION.SdkInt >= BuildVersionCodes.O)
                 {
-                    var __notificationManager = GetSystemService(NotificationService);
+                    var notificationService = GetSystemService(NotificationService);
 
-                    if (__notificationManager is not null)
+                    if (notificationService is not null)
                     {
-                        ((NotificationManager)__notificationManager).CreateNotificationChannel(new NotificationChannel(ChannelId, "Tunnels", NotificationImportance.Low));
+                        ((NotificationManager)notificationService).CreateNotificationChannel(new NotificationChannel(ChannelId, "Tunnels", NotificationImportance.Low));
                     }
 
                     builder = new Notification.Builder(this, ChannelId);

@@ -31,9 +31,7 @@ namespace ZendeNia.Services
                 var addresses = InetAddress.GetAllByName(host);
                 if (justIpv4)
                 {
-                    InetAddress[] addressList = addresses;
-
-                    foreach (var address in addressList)
+                    foreach (var address in addresses)
                     {
 
                         if (address is Inet4Address ipv4Address)
@@ -56,7 +54,7 @@ namespace ZendeNia.Services
             }
             catch (Exception)
             {
-                socket?.Dispose();
+                socket.Dispose();
             }
             return null;
         }
