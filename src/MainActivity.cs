@@ -27,7 +27,7 @@ namespace ZendeNia
     {
         private TextView tvLocaltonet;
         private Button saveTokenButton;
-        private EditText authtokenTextButton;
+        private EditText authtokenText;
         private Button buttonScan;
         private AlertDialog alertDialog;
 
@@ -95,9 +95,9 @@ namespace ZendeNia
                 // The static flag lives for the whole process. Recreating this activity, such as
                 // after a restart alarm fires, never starts the app task a second time while the
                 // process is alive.
-                if (!StaticValues.isStartedWhile)
+                if (!StaticValues.isAppTaskStarted)
                 {
-                    StaticValues.isStartedWhile = true;
+                    StaticValues.isAppTaskStarted = true;
                     Services.TaskService.StartAppTask();
                 }
 
@@ -133,12 +133,12 @@ namespace ZendeNia
                         saveTokenButton.Click += SaveTokenButton_Click;
                     }
 
-                    authtokenTextButton = FindViewById<EditText>(Resource.Id.authtokenText);
+                    authtokenText = FindViewById<EditText>(Resource.Id.authtokenText);
 
-                    if (authtokenTextButton is not null)
+                    if (authtokenText is not null)
                     {
-                        authtokenTextButton.Click += AuthtokenTextButton_Click;
-                        authtokenTextButton.FocusChange += AuthtokenTextButton_FocusChange;
+                        authtokenText.Click += AuthtokenText_Click;
+                        authtokenText.FocusChange += AuthtokenText_FocusChange;
                     }
 
                     buttonScan = FindViewById<Button>(Resource.Id.buttonScan);
@@ -157,14 +157,14 @@ namespace ZendeNia
 
         private void SaveTokenButton_Click(object sender, EventArgs e)
         {
-            string authtoken = authtokenTextButton?.Text;
+            string authtoken = authtokenText?.Text;
 
             SaveToken(authtoken);
         }
 
-        void AuthtokenTextButton_Click(object sender, EventArgs e)
+        void AuthtokenText_Click(object sender, EventArgs e)
         {
-            Copied();
+            PasteTokenFromClipboard();
         }
 
         void ButtonScan_Click(object sender, EventArgs e)
@@ -183,11 +183,11 @@ namespace ZendeNia
             ReadBarcodeAsync();
         }
 
-        private void AuthtokenTextButton_FocusChange(object sender, View.FocusChangeEventArgs e)
+        private void AuthtokenText_FocusChange(object sender, View.FocusChangeEventArgs e)
         {
             if (e.HasFocus)
             {
-                Copied();
+                PasteTokenFromClipboard();
             }
         }
 
@@ -220,10 +220,10 @@ namespace ZendeNia
                 saveTokenButton.Click -= SaveTokenButton_Click;
             }
 
-            if (authtokenTextButton is not null)
+            if (authtokenText is not null)
             {
-                authtokenTextButton.Click -= AuthtokenTextButton_Click;
-                authtokenTextButton.FocusChange -= AuthtokenTextButton_FocusChange;
+                authtokenText.Click -= AuthtokenText_Click;
+                authtokenText.FocusChange -= AuthtokenText_FocusChange;
             }
 
             if (buttonScan is not null)
@@ -314,7 +314,7 @@ namespace ZendeNia
         /// This runs on both a click and a focus gain, so tapping the field can replace what was
         /// typed with clipboard text of the right length.
         /// </summary>
-        private void Copied()
+        private void PasteTokenFromClipboard()
         {
             try
             {

@@ -25,7 +25,7 @@ namespace ZendeNia.Tests
         {
             StaticValues._powerManager = null;
             StaticValues.wakeLock = null;
-            StaticValues.isStartedWhile = false;
+            StaticValues.isAppTaskStarted = false;
             CommonService.sharedPreferences = null;
             SignalRClient.deviceId = null;
         }

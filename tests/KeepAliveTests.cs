@@ -56,7 +56,7 @@ namespace ZendeNia.Tests
 
             Assert.IsType<MainActivity>(Device.Top);
             Assert.NotSame(first, Device.Top);
-            Assert.True(StaticValues.isStartedWhile);
+            Assert.True(StaticValues.isAppTaskStarted);
             Assert.Empty(Device.Services);
         }
 

@@ -11,6 +11,6 @@ namespace ZendeNia.StaticSource
         public static PowerManager.WakeLock wakeLock;
 
         // Set once the app task has been started in this process.
-        public static bool isStartedWhile;
+        public static bool isAppTaskStarted;
     }
 }
