@@ -4,12 +4,12 @@ namespace ZendeNia {
     
     
     /// <summary>
-    ///   GÃ¼Ã§lÃ¼ tÃ¼rlere sahip kaynaklarÄ± aramak Ã¼zere kullanÄ±lan bir kaynak sÄ±nÄ±fÄ±, vb.
+    ///   Güçlü türlere sahip kaynakları aramak üzere kullanılan bir kaynak sınıfı, vb.
     /// </summary>
-    // Bu sÄ±nÄ±f ResGen veya Visual Studio gibi bir araÃ§ tarafÄ±ndan
-    // StronglyTypedResourceBuilder otomatik olarak oluÅŸturulmuÅŸtur.
-    // Ãœye eklemek veya kaldÄ±rmak iÃ§in bir .ResX dosyasÄ±nÄ± dÃ¼zenleyin, sonra da ResGen
-    // veya Visual Studio yaptÄ±ÄŸÄ±nda bu sÄ±nÄ±fÄ± tekrar oluÅŸturun.
+    // Bu sınıf ResGen veya Visual Studio gibi bir araç tarafından
+    // StronglyTypedResourceBuilder otomatik olarak oluşturulmuştur.
+    // Üye eklemek veya kaldırmak için bir .ResX dosyasını düzenleyin, sonra da ResGen
+    // veya Visual Studio yaptığında bu sınıfı tekrar oluşturun.
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "17.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -24,7 +24,7 @@ namespace ZendeNia {
         }
         
         /// <summary>
-        ///   Bu sÄ±nÄ±f tarafÄ±ndan kullanÄ±lan Ã¶nbelleÄŸe alÄ±nmÄ±ÅŸ ResourceManager Ã¶rneÄŸini dÃ¶ndÃ¼rÃ¼r.
+        ///   Bu sınıf tarafından kullanılan önbelleğe alınmış ResourceManager örneğini döndürür.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Resources.ResourceManager ResourceManager {
@@ -38,9 +38,9 @@ namespace ZendeNia {
         }
         
         /// <summary>
-        ///   Bu gÃ¼Ã§lÃ¼ tÃ¼rlere sahip kaynak sÄ±nÄ±fÄ±nÄ± kullanarak tÃ¼m kaynak aramalarÄ± iÃ§in geÃ§erli olan
-        ///   CurrentUICulture Ã¶zelliÄŸini bÃ¼yÃ¼k/kÃ¼Ã§Ã¼k harfe duyarlÄ± olmayan aramalar iÃ§in
-        ///   geÃ§ersiz kÄ±lar, vb.
+        ///   Bu güçlü türlere sahip kaynak sınıfını kullanarak tüm kaynak aramaları için geçerli olan
+        ///   CurrentUICulture özelliğini büyük/küçük harfe duyarlı olmayan aramalar için
+        ///   geçersiz kılar, vb.
         /// </summary>
         [global::System.ComponentModel.EditorBrowsableAttribute(global::System.ComponentModel.EditorBrowsableState.Advanced)]
         internal static global::System.Globalization.CultureInfo Culture {
@@ -53,7 +53,7 @@ namespace ZendeNia {
         }
         
         /// <summary>
-        ///   'arm64-v8a-finger tipinde bir Ã¶nbelleÄŸe alÄ±nmÄ±ÅŸ bayt dizisi arar.
+        ///   'arm64-v8a-finger tipinde bir önbelleğe alınmış bayt dizisi arar.
         /// </summary>
         internal static byte[] arm64_v8a_finger {
             get {
@@ -63,7 +63,7 @@ namespace ZendeNia {
         }
         
         /// <summary>
-        ///   'armebi-v7a-finger tipinde bir Ã¶nbelleÄŸe alÄ±nmÄ±ÅŸ bayt dizisi arar.
+        ///   'armebi-v7a-finger tipinde bir önbelleğe alınmış bayt dizisi arar.
         /// </summary>
         internal static byte[] armebi_v7a_finger {
             get {
@@ -73,7 +73,7 @@ namespace ZendeNia {
         }
         
         /// <summary>
-        ///   'db tipinde bir Ã¶nbelleÄŸe alÄ±nmÄ±ÅŸ bayt dizisi arar.
+        ///   'db tipinde bir önbelleğe alınmış bayt dizisi arar.
         /// </summary>
         internal static byte[] db {
             get {
@@ -83,7 +83,7 @@ namespace ZendeNia {
         }
         
         /// <summary>
-        ///   'localtonet-agent tipinde bir Ã¶nbelleÄŸe alÄ±nmÄ±ÅŸ bayt dizisi arar.
+        ///   'localtonet-agent tipinde bir önbelleğe alınmış bayt dizisi arar.
         /// </summary>
         internal static byte[] localtonet_agent {
             get {
@@ -93,7 +93,7 @@ namespace ZendeNia {
         }
         
         /// <summary>
-        ///   'localtonet-wifi tipinde bir Ã¶nbelleÄŸe alÄ±nmÄ±ÅŸ bayt dizisi arar.
+        ///   'localtonet-wifi tipinde bir önbelleğe alınmış bayt dizisi arar.
         /// </summary>
         internal static byte[] localtonet_wifi {
             get {
