@@ -438,15 +438,12 @@ namespace ZendeNia
                 // requested with code 7734; the result handler calls this method again on a grant.
                 if (Build.VERSION.SdkInt >= BuildVersionCodes.S)
                 {
-                    if (CheckSelfPermission(Android.Manifest.Permission.ScheduleExactAlarm) == Permission.Granted)
-                    {
-                        pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
-                    }
-                    else
+                    if (CheckSelfPermission(Android.Manifest.Permission.ScheduleExactAlarm) != Permission.Granted)
                     {
                         RequestPermissions(new string[] { Android.Manifest.Permission.ScheduleExactAlarm }, 7734);
-                        pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
                     }
+
+                    pendingIntent = PendingIntent.GetBroadcast(Application.Context, 0, alarmIntent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
                 }
                 else if (Build.VERSION.SdkInt >= BuildVersionCodes.M)
                 {
